@@ -126,9 +126,6 @@ public class GameController : MonoBehaviour {
 			if(swordHeld == true){
 				if(secsDisplay >= 1992600){ // 5h 32m 6s
 					if(spawnArray[20] == false){
-						// This item is created twice: once here at its prefab position and again
-						// by spawnStars.
-						Instantiate(items[19]);
 						spawnItem = 19;
 						spawnArray[20] = true;
 						itemUnlocked[20] = true;
