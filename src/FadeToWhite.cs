@@ -12,7 +12,8 @@ public class FadeToWhite : MonoBehaviour {
 	}
 
 	public void fadeWhiteOutBox(){
-		// No coroutines are stopped here, so calling this twice runs two overlapping fades.
+		// Restarting cancels a fade still under way, so two never fight over the alpha.
+		StopAllCoroutines();
 		StartCoroutine(StartFading());
 	}
 	

@@ -454,31 +454,32 @@ public class GameController : MonoBehaviour {
 		//best time
 		if(timer >= bestTime){
 			PlayerPrefs.SetFloat("Best Time", timer);
-			// Best time text is only set when a new record is made; otherwise it keeps the label
-			// from the scene.
-			bestTimeTextMesh.text = timerTextMesh.text;
 			bestTime = PlayerPrefs.GetFloat("Best Time");
 		}
+		bestTimeTextMesh.text = FormatTime(bestTime);
 		//total time
 		totalTime += timer;
 		PlayerPrefs.SetFloat("Total Time", totalTime);
-		System.TimeSpan a = System.TimeSpan.FromSeconds(totalTime);
-		if(totalTime >= 86400f){
-			totalTimeTextMesh.text = string.Format("{0:D1}:{1:D2}:{2:D2}:{3:D2}", a.Days, a.Hours, a.Minutes, a.Seconds);
+		totalTimeTextMesh.text = FormatTime(totalTime);
+	}
+
+	string FormatTime(float seconds){
+		System.TimeSpan a = System.TimeSpan.FromSeconds(seconds);
+		if(seconds >= 86400f){
+			return string.Format("{0:D1}:{1:D2}:{2:D2}:{3:D2}", a.Days, a.Hours, a.Minutes, a.Seconds);
 		}
-		else if(totalTime >= 3600f){
-			totalTimeTextMesh.text = string.Format("{0:D2}:{1:D2}:{2:D2}", a.Hours, a.Minutes, a.Seconds);
+		else if(seconds >= 3600f){
+			return string.Format("{0:D2}:{1:D2}:{2:D2}", a.Hours, a.Minutes, a.Seconds);
 		}
 		else {
-			totalTimeTextMesh.text = string.Format("{0:D2}:{1:D2}", a.Minutes, a.Seconds);
+			return string.Format("{0:D2}:{1:D2}", a.Minutes, a.Seconds);
 		}
 	}
 
 	void ResetGame(){
 		alive = true;
 		swordHeld = false;
-		// The timer is kept as is; each scene load gives a new controller with timer at 0.
-		timer = timer;
+		timer = 0f;
 		itemNumber = 0;
 	}
 }

@@ -7,8 +7,13 @@ public class MakeMenu : MonoBehaviour {
 	public GameObject titleText;
 	
 	/// <summary>
-	/// Holds references to menu objects but does nothing with them at start.
+	/// Puts the menu's title, crown and buttons up at their prefab positions.
 	/// </summary>
 	void Start () {
+		Quaternion spawnRotation = Quaternion.identity;
+		Instantiate(titleText, titleText.transform.position, spawnRotation);
+		Instantiate(bigCrown, bigCrown.transform.position, spawnRotation);
+		Instantiate(restartButton, restartButton.transform.position, spawnRotation);
+		Instantiate(tweetButton, tweetButton.transform.position, spawnRotation);
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class SwoopAndFadeIn : MonoBehaviour {
 	public float fadeDuration;
@@ -13,9 +14,9 @@ public class SwoopAndFadeIn : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// The adjustment is subtracted here and again in Update, so the target is offset twice
-		// from the start values.
-		spawnPos = new Vector3(startPosX-startXAdjustment, startPosY-startYAdjustment, -98);
+		spawnPos = new Vector3(startPosX, startPosY, -98);
+		// Hides the box, then fades it in after waitTime.
+		StartCoroutine(StartFading());
 	}
 	
 	// Update is called once per frame
@@ -26,6 +27,21 @@ public class SwoopAndFadeIn : MonoBehaviour {
 		// arrives.
 		if(transform.position != endPos ){
 			transform.position = Vector3.Lerp(startPos, endPos, moveSpeed*Time.deltaTime);
+		}
+	}
+
+	IEnumerator StartFading(){
+		thisBox.renderer.material.color = new Color(255,255,255,0);
+		yield return new WaitForSeconds(waitTime);
+		yield return StartCoroutine(Fade(0,1,fadeDuration));
+	}
+
+	IEnumerator Fade(float startLevel, float endLevel, float time) {
+		float speed = 1.0f/time;
+		for (float t = 0.0f; t < 1.0; t += Time.deltaTime*speed) {
+			float a = Mathf.Lerp(startLevel, endLevel, t);
+			thisBox.renderer.material.color = new Color(255,255,255,a);
+			yield return 0;
 		}
 	}
 }

@@ -14,8 +14,6 @@ public class SwoopAndFadeInText : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Unlike SwoopAndFadeIn, spawnPos is not adjusted here, so the adjustment is subtracted
-		// only once.
 		spawnPos = new Vector3(startPosX, startPosY, -98);
 		// Hides the text before the fade so it does not flash in at full alpha.
 		thisText.material.color = new Color(255,255,255,0f);
