@@ -27,7 +27,8 @@ public class FadeBox : MonoBehaviour {
 	}
 	
 	IEnumerator Fade(float startLevel, float endLevel, float time) {
-		// A fadeDuration of zero gives an infinite speed, so the loop ends after a single frame.
+		// A fadeDuration of zero gives an infinite speed, so the loop ends after a single frame and
+		// the end level is set.
 		float speed = 1.0f/time;
 		
 		float a = 255f;
@@ -43,5 +44,6 @@ public class FadeBox : MonoBehaviour {
 
 			yield return 0;
 		}
+		itemGetBox.renderer.material.color = new Color(255,255,255,endLevel);
 	}
 }

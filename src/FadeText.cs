@@ -28,12 +28,12 @@ public class FadeText : MonoBehaviour {
 	IEnumerator Fade(float startLevel, float endLevel, float time) {
 		float speed = 1.0f/time;
 
-		// t climbs from 0 toward 1 over the given time; the final frame may stop just short of
-		// endLevel.
+		// t climbs from 0 toward 1 over the given time; endLevel is set once the loop ends.
 		for (float t = 0.0f; t < 1.0; t += Time.deltaTime*speed) {
             float a = Mathf.Lerp(startLevel, endLevel, t);           
 			guiText.material.color = new Color(guiText.material.color.r,guiText.material.color.g,guiText.material.color.b, a);
 			yield return 0;
 		}
+		guiText.material.color = new Color(guiText.material.color.r,guiText.material.color.g,guiText.material.color.b, endLevel);
 	}
 }

@@ -26,11 +26,12 @@ public class FadeToWhite : MonoBehaviour {
 	IEnumerator Fade(float startLevel, float endLevel, float time) {
 		float speed = 1.0f/time;
 
-		// Fades from clear to white; with time zero the loop exits at once, leaving the box clear.
+		// Fades from clear to white; with time zero the loop exits at once and the box is set white.
 		for (float t = 0.0f; t < 1.0; t += Time.deltaTime*speed) {
             float a = Mathf.Lerp(startLevel, endLevel, t);           
 			whiteOutBox.renderer.material.color = new Color(255,255,255,a);
 			yield return 0;
 		}
+		whiteOutBox.renderer.material.color = new Color(255,255,255,endLevel);
 	}
 }

@@ -38,5 +38,7 @@ public class FadeWhiteIn : MonoBehaviour {
 			timerText.renderer.sharedMaterial.color = new Color(255,255,255,a2);
 			yield return 0;
 		}
+		nextItemText.renderer.sharedMaterial.color = new Color(255,255,255,endLevel2);
+		timerText.renderer.sharedMaterial.color = new Color(255,255,255,endLevel2);
 	}
 }

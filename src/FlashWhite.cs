@@ -28,5 +28,6 @@ public class FlashWhite : MonoBehaviour {
 			yield return 0;
 			t += Time.deltaTime * speed;
 		}
+		whiteOutBox.renderer.material.color = new Color(255,255,255,endLevel);
 	}
 }

@@ -43,5 +43,6 @@ public class SwoopAndFadeIn : MonoBehaviour {
 			thisBox.renderer.material.color = new Color(255,255,255,a);
 			yield return 0;
 		}
+		thisBox.renderer.material.color = new Color(255,255,255,endLevel);
 	}
 }

@@ -44,11 +44,12 @@ public class SwoopAndFadeInText : MonoBehaviour {
 	
 	IEnumerator Fade(float startLevel, float endLevel, float time) {
 		float speed = 1.0f/time;
-		// A fadeDuration of zero makes the loop end on the first frame.
+		// A fadeDuration of zero makes the loop end on the first frame; the end level is set after it.
 		for (float t = 0.0f; t < 1.0; t += Time.deltaTime*speed) {
             float a = Mathf.Lerp(startLevel, endLevel, t);
 			thisText.material.color = new Color(255,255,255,a);
 			yield return 0;
 		}
+		thisText.material.color = new Color(255,255,255,endLevel);
 	}
 }

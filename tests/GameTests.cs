@@ -90,7 +90,7 @@ public class GameTests {
 		Assert.Equal(Alpha(timer), Alpha(Program.Find("next item text")));
 		Program.Run(0.5f);
 		Assert.DoesNotContain(white, Application.runningObjects);
-		Assert.True(Alpha(timer) > 0.9f);
+		Assert.Equal(1, Alpha(timer));
 		Assert.Equal("Pick up the sword", Text("next item text"));
 	}
 
@@ -170,8 +170,8 @@ public class GameTests {
 		GameObject label = Program.Find("score label");
 		Assert.True(box.transform.position == new Vector3(0, 1, -98));
 		Assert.True(label.transform.position == box.transform.position);
-		Assert.True(Alpha(box) > 0.9f);
-		Assert.True(((GUIText)label.GetComponent(typeof(GUIText))).material.color.a > 0.9f);
+		Assert.Equal(1, Alpha(box));
+		Assert.Equal(1, ((GUIText)label.GetComponent(typeof(GUIText))).material.color.a);
 
 		PlayToResults(1);
 		Assert.Equal("00:01", Text("score timer text"));
@@ -228,7 +228,7 @@ public class GameTests {
 		Program.Run(0.25f);
 		Assert.Equal(0, Alpha(box));
 		Program.Run(1.5f);
-		Assert.True(text.material.color.a < 0.05f);
-		Assert.True(Alpha(box) > 0.9f);
+		Assert.Equal(0, text.material.color.a);
+		Assert.Equal(1, Alpha(box));
 	}
 }
