@@ -50,8 +50,7 @@ public class ButtonPressWithFlash : MonoBehaviour {
 
 	IEnumerator FadeThenTransition() {
 		Quaternion spawnRotation = Quaternion.identity;
-		Vector3 flashWhitePos = new Vector3(flashWhite.transform.position.x, flashWhite.transform.position.y, flashWhite.transform.position.z);
-		Instantiate(flashWhite, flashWhitePos, spawnRotation);
+		Instantiate(flashWhite, flashWhite.transform.position, spawnRotation);
 		// Matches the pause before loading levelNumber; the flash spawned above must finish fading
 		// within it.
 		yield return new WaitForSeconds (0.5f);

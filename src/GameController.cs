@@ -93,11 +93,9 @@ public class GameController : MonoBehaviour {
 		//display first text label
 		nextItemTextMesh.text = "Pick up the sword";
 		Quaternion spawnRotation = Quaternion.identity;
-		Vector3 whiteChange; 
-		whiteChange = new Vector3(whiteInBox.transform.position.x, whiteInBox.transform.position.y, whiteInBox.transform.position.z);
 		// Spawns a copy of the white-in box at the prefab's own position to cover the start of the
 		// scene.
-		Instantiate(whiteInBox, whiteChange, spawnRotation);
+		Instantiate(whiteInBox, whiteInBox.transform.position, spawnRotation);
 	}
 
 	void Update () {
@@ -115,7 +113,7 @@ public class GameController : MonoBehaviour {
 					spawnArray[0] = true;
 					nextItemTextMesh.text = "Next item at 00:05";
 					itemUnlocked[0] = true;
-					itemPos = new Vector3(items[0].transform.position.x, items[0].transform.position.y, items[0].transform.position.z);
+					itemPos = items[0].transform.position;
 					spawnStars();
 					updateItemGetText();
 				}
@@ -133,7 +131,7 @@ public class GameController : MonoBehaviour {
 						// needs at least 20 entries.
 						itemNumber += 1;
 						sword.renderer.material = bladeMaterial2;
-						itemPos = new Vector3(items[19].transform.position.x, items[19].transform.position.y, items[19].transform.position.z);
+						itemPos = items[19].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -145,7 +143,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Glue Stick";
 						itemUnlocked[19] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[18].transform.position.x, items[18].transform.position.y, items[18].transform.position.z);
+						itemPos = items[18].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -157,7 +155,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 03:41:24";
 						itemUnlocked[18] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[17].transform.position.x, items[17].transform.position.y, items[17].transform.position.z);
+						itemPos = items[17].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -181,7 +179,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 01:38:24";
 						itemUnlocked[16] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[16].transform.position.x, items[16].transform.position.y, items[16].transform.position.z);
+						itemPos = items[16].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -193,7 +191,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 01:05:36";
 						itemUnlocked[15] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[15].transform.position.x, items[15].transform.position.y, items[15].transform.position.z);
+						itemPos = items[15].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -205,7 +203,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 43:44";
 						itemUnlocked[14] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[14].transform.position.x, items[14].transform.position.y, items[14].transform.position.z);
+						itemPos = items[14].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -217,7 +215,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 29:09";
 						itemUnlocked[13] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[13].transform.position.x, items[13].transform.position.y, items[13].transform.position.z);
+						itemPos = items[13].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -229,7 +227,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 19:26";
 						itemUnlocked[12] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[12].transform.position.x, items[12].transform.position.y, items[12].transform.position.z);
+						itemPos = items[12].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -241,7 +239,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 12:57";
 						itemUnlocked[11] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[11].transform.position.x, items[11].transform.position.y, items[11].transform.position.z);
+						itemPos = items[11].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -253,7 +251,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 08:38";
 						itemUnlocked[10] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[10].transform.position.x, items[10].transform.position.y, items[10].transform.position.z);
+						itemPos = items[10].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -265,7 +263,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 05:45";
 						itemUnlocked[9] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[9].transform.position.x, items[9].transform.position.y, items[9].transform.position.z);
+						itemPos = items[9].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -277,7 +275,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 03:50";
 						itemUnlocked[8] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[8].transform.position.x, items[8].transform.position.y, items[8].transform.position.z);
+						itemPos = items[8].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -289,7 +287,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 02:33";
 						itemUnlocked[7] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[7].transform.position.x, items[7].transform.position.y, items[7].transform.position.z);
+						itemPos = items[7].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -301,7 +299,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 01:42";
 						itemUnlocked[6] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[6].transform.position.x, items[6].transform.position.y, items[6].transform.position.z);
+						itemPos = items[6].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -313,7 +311,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 01:08";
 						itemUnlocked[5] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[5].transform.position.x, items[5].transform.position.y, items[5].transform.position.z);
+						itemPos = items[5].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -325,7 +323,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 00:45";
 						itemUnlocked[4] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[4].transform.position.x, items[4].transform.position.y, items[4].transform.position.z);
+						itemPos = items[4].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -337,7 +335,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 00:18";
 						itemUnlocked[3] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[3].transform.position.x, items[3].transform.position.y, items[3].transform.position.z);
+						itemPos = items[3].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}
@@ -349,7 +347,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 00:12";
 						itemUnlocked[2] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[2].transform.position.x, items[2].transform.position.y, items[2].transform.position.z);
+						itemPos = items[2].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}  
@@ -361,7 +359,7 @@ public class GameController : MonoBehaviour {
 						nextItemTextMesh.text = "Next item at 00:08";
 						itemUnlocked[1] = true;
 						itemNumber += 1;
-						itemPos = new Vector3(items[1].transform.position.x, items[1].transform.position.y, items[1].transform.position.z);
+						itemPos = items[1].transform.position;
 						spawnStars();
 						updateItemGetText();
 					}

@@ -21,12 +21,11 @@ public class SwoopAndFadeIn : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 startPos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 		Vector3 endPos = new Vector3(spawnPos.x-startXAdjustment, spawnPos.y-startYAdjustment, spawnPos.z);
 		// Eases toward the target a fraction of the remaining distance each frame, slowing as it
 		// arrives.
 		if(transform.position != endPos ){
-			transform.position = Vector3.Lerp(startPos, endPos, moveSpeed*Time.deltaTime);
+			transform.position = Vector3.Lerp(transform.position, endPos, moveSpeed*Time.deltaTime);
 		}
 	}
 

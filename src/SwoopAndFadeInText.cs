@@ -22,12 +22,11 @@ public class SwoopAndFadeInText : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 startPos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 		// The target is the start position minus the adjustment, at depth -98.
 		Vector3 endPos = new Vector3(spawnPos.x-startXAdjustment, spawnPos.y-startYAdjustment, spawnPos.z);
 		if(transform.position != endPos ){
 			// Moves a share of the remaining gap each frame, slowing as it nears the target.
-			transform.position = Vector3.Lerp(startPos, endPos, moveSpeed*Time.deltaTime);
+			transform.position = Vector3.Lerp(transform.position, endPos, moveSpeed*Time.deltaTime);
 		}
 	}
 	
