@@ -101,7 +101,7 @@ public class GameController : MonoBehaviour {
 	void Update () {
 		// Time in hundredths of a second, rounded; for example 5.004 s becomes 500, which meets
 		// the first 5 s mark.
-		int secsDisplay = (int)Mathf.Round (timer*100f);
+		int hundredths = (int)Mathf.Round (timer*100f);
 		if(alive == true){
 			if(Input.GetMouseButton(0)){
 					swordHeld = true;
@@ -122,7 +122,7 @@ public class GameController : MonoBehaviour {
 			// Thresholds are checked from the largest down, so only the highest reached mark runs
 			// in a frame; each spawnArray flag makes its item fire once.
 			if(swordHeld == true){
-				if(secsDisplay >= 1992600){ // 5h 32m 6s
+				if(hundredths >= 1992600){ // 5h 32m 6s
 					if(spawnArray[20] == false){
 						spawnItem = 19;
 						spawnArray[20] = true;
@@ -136,7 +136,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 1328400){ // 3h 41m 24s
+				else if(hundredths >= 1328400){ // 3h 41m 24s
 					if(spawnArray[19] == false){
 						spawnItem = 18;
 						spawnArray[19] = true;
@@ -148,7 +148,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 885600){ // 2h 27m 36s
+				else if(hundredths >= 885600){ // 2h 27m 36s
 					if(spawnArray[18] == false){
 						spawnItem = 17;
 						spawnArray[18] = true;
@@ -160,7 +160,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 590400){ // 1h 38m 24s
+				else if(hundredths >= 590400){ // 1h 38m 24s
 					// Unlike the other marks, this one spawns nothing and leaves spawnItem
 					// unchanged; it only updates the text and blade.
 					if(spawnArray[17] == false){
@@ -172,7 +172,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 						}
 				}
-				else if(secsDisplay >= 393600){ // 1h 5m 36s
+				else if(hundredths >= 393600){ // 1h 5m 36s
 					if(spawnArray[16] == false){
 						spawnItem = 16;
 						spawnArray[16] = true;
@@ -184,7 +184,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 262400){ // 43m 44s
+				else if(hundredths >= 262400){ // 43m 44s
 					if(spawnArray[15] == false){
 						spawnItem = 15;
 						spawnArray[15] = true;
@@ -196,7 +196,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 174900){ // 29m 9s
+				else if(hundredths >= 174900){ // 29m 9s
 					if(spawnArray[14] == false){
 						spawnItem = 14;
 						spawnArray[14] = true;
@@ -208,7 +208,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 116600){ // 19m 26s
+				else if(hundredths >= 116600){ // 19m 26s
 					if(spawnArray[13] == false){
 						spawnItem = 13;
 						spawnArray[13] = true;
@@ -220,7 +220,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 77700){ // 12m 57s
+				else if(hundredths >= 77700){ // 12m 57s
 					if(spawnArray[12] == false){
 						spawnItem = 12;
 						spawnArray[12] = true;
@@ -232,7 +232,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 51800){ // 8m 38s
+				else if(hundredths >= 51800){ // 8m 38s
 					if(spawnArray[11] == false){
 						spawnItem = 11;
 						spawnArray[11] = true;
@@ -244,7 +244,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 34500){ // 5m 45s
+				else if(hundredths >= 34500){ // 5m 45s
 					if(spawnArray[10] == false){
 						spawnItem = 10;
 						spawnArray[10] = true;
@@ -256,7 +256,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 23000){ // 3m 50s
+				else if(hundredths >= 23000){ // 3m 50s
 					if(spawnArray[9] == false){
 						spawnItem = 9;
 						spawnArray[9] = true;
@@ -268,7 +268,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 15300){ // 2m 33s
+				else if(hundredths >= 15300){ // 2m 33s
 					if(spawnArray[8] == false){
 						spawnItem = 8;
 						spawnArray[8] = true;
@@ -280,7 +280,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 10200){ // 1m 42s
+				else if(hundredths >= 10200){ // 1m 42s
 					if(spawnArray[7] == false){
 						spawnItem = 7;
 						spawnArray[7] = true;
@@ -292,7 +292,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 6800){ // 1m 8s
+				else if(hundredths >= 6800){ // 1m 8s
 					if(spawnArray[6] == false){
 						spawnItem = 6;
 						spawnArray[6] = true;
@@ -304,7 +304,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 4500){ // 45s
+				else if(hundredths >= 4500){ // 45s
 					if(spawnArray[5] == false){
 						spawnItem = 5;
 						spawnArray[5] = true;
@@ -316,7 +316,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 1800){ // 18s
+				else if(hundredths >= 1800){ // 18s
 					if(spawnArray[4] == false){
 						spawnItem = 4;
 						spawnArray[4] = true;
@@ -328,7 +328,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 1200){ // 12s
+				else if(hundredths >= 1200){ // 12s
 					if(spawnArray[3] == false){
 						spawnItem = 3;
 						spawnArray[3] = true;
@@ -340,7 +340,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}
 				}
-				else if(secsDisplay >= 800){ // 8s
+				else if(hundredths >= 800){ // 8s
 					if(spawnArray[2] == false){
 						spawnItem = 2;
 						spawnArray[2] = true;
@@ -352,7 +352,7 @@ public class GameController : MonoBehaviour {
 						updateItemGetText();
 					}  
 				}
-				else if(secsDisplay >= 500){ // 5s
+				else if(hundredths >= 500){ // 5s
 					if(spawnArray[1] == false){
 						spawnItem = 1;
 						spawnArray[1] = true;
