@@ -128,7 +128,7 @@ public class GameController : MonoBehaviour {
 						spawnArray[20] = true;
 						itemUnlocked[20] = true;
 						// itemNumber counts unlocks after the first and indexes itemID, so itemID
-						// needs at least 20 entries.
+						// needs at least 21 entries, up to itemID[20] here.
 						itemNumber += 1;
 						sword.renderer.material = bladeMaterial2;
 						itemPos = items[19].transform.position;
